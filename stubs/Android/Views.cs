@@ -1,6 +1,6 @@
 // Stand-in for the Android platform's Android.Views and Android.Widget (Mono.Android), which no
 // registry serves here: only the members the app calls. Views are kept as a tree and not drawn;
-// a toast is said through Log.
+// a toast and the progress are said through Log.
 using System.Collections.Generic;
 using System.Linq;
 using Android.Content;
@@ -87,8 +87,19 @@ namespace Android.Widget
         {
         }
 
+        private int _progress;
+
         public int Max { get; set; }
-        public int Progress { get; set; }
+
+        public int Progress
+        {
+            get => _progress;
+            set
+            {
+                _progress = value;
+                Log.Info("ProgressBar", "progress " + value + " of " + Max);
+            }
+        }
     }
 
     public class RelativeLayout : Views.ViewGroup

@@ -6,6 +6,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using Android.Content;
 using Android.Runtime;
 using Xunit;
 
@@ -19,6 +20,7 @@ namespace com.with.Tests
         private readonly HttpListener _listener = new HttpListener();
         public readonly Dictionary<string, (string Type, string Body)> Files = new Dictionary<string, (string, string)>();
         public readonly List<(string PathAndQuery, string UserAgent)> Requests = new List<(string, string)>();
+        public Action<string> OnRequest;
 
         public TestHost()
         {
@@ -49,7 +51,8 @@ namespace com.with.Tests
                 try { context = _listener.GetContext(); }
                 catch (Exception) { return; }
                 lock (Requests)
-                    Requests.Add((context.Request.Url.PathAndQuery, context.Request.UserAgent));
+                    Requests.Add((context.Request.RawUrl, context.Request.UserAgent));
+                OnRequest?.Invoke(context.Request.RawUrl);
                 if (Files.TryGetValue(context.Request.Url.AbsolutePath, out var file))
                 {
                     context.Response.ContentType = file.Type;
@@ -69,10 +72,17 @@ namespace com.with.Tests
             MainApp.AppHost = appHost;
             MainApp.AppUrl = "";
             new MainApp(IntPtr.Zero, JniHandleOwnership.DoNotTransfer);
-            var activity = new TilesActivity();
-            foreach (var file in Directory.EnumerateFiles(activity.CacheDir.AbsolutePath))
+            ClearCache();
+            return new TilesActivity();
+        }
+
+        /// <summary>Empties the app's cache folder and gives its path.</summary>
+        public static string ClearCache()
+        {
+            var cache = new Context().CacheDir.AbsolutePath;
+            foreach (var file in Directory.EnumerateFiles(cache))
                 File.Delete(file);
-            return activity;
+            return cache;
         }
 
         /// <summary>What the action writes to the log.</summary>
