@@ -61,9 +61,6 @@ namespace Android.Webkit
 
     public class WebResourceError
     {
-        internal WebResourceError(string description) => Description = description;
-
-        public string Description { get; }
     }
 
     public class JsResult
@@ -164,7 +161,8 @@ namespace Android.Webkit
             }
             catch (HttpRequestException e)
             {
-                _client.OnReceivedError(this, request, new WebResourceError(e.Message));
+                Log.Info("WebView", "load failed: " + e.Message);
+                _client.OnReceivedError(this, request, new WebResourceError());
             }
             _chromeClient.OnProgressChanged(this, 100);
         }

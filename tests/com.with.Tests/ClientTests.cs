@@ -76,7 +76,7 @@ namespace com.with.Tests
             Assert.DoesNotContain("http-equiv=\"refresh\"", view.Data);
 
             var assetView = NewWebView(activity);
-            new MainWebViewClient(activity).OnReceivedError(assetView, new WebResourceRequest("file:///android_asset/x.html"), new WebResourceError("failed"));
+            new MainWebViewClient(activity).OnReceivedError(assetView, new WebResourceRequest("file:///android_asset/x.html"), new WebResourceError());
             Assert.Null(assetView.Data);
         }
 
