@@ -80,7 +80,7 @@ namespace com.with
                         try
                         {
                             client.Headers.Add(System.Net.HttpRequestHeader.UserAgent, MainApp.GetUserAgentString());
-                            string url = "http://" + MainApp.AppHost + "/Data/GetConfig?appname=" + MainApp.AppName + "&" + GetInfoUrlParams(ApplicationContext);
+                            string url = "https://" + MainApp.AppHost + "/Data/GetConfig?appname=" + MainApp.AppName + "&" + GetInfoUrlParams(ApplicationContext);
                             string json = client.DownloadString(url);
                             if (!string.IsNullOrWhiteSpace(json))
                             {
@@ -189,7 +189,7 @@ namespace com.with
             string url;
             if (!MainApp.IsAppAsBrowser)
             {
-                url = "http://" + MainApp.AppHost + "/?appname=" + MainApp.AppName + "&" + GetInfoUrlParams(ApplicationContext);
+                url = "https://" + MainApp.AppHost + "/?appname=" + MainApp.AppName + "&" + GetInfoUrlParams(ApplicationContext);
             }
             else
             {

@@ -173,7 +173,7 @@ namespace Android.Webkit
             foreach (Match link in Regex.Matches(html, "src=\"([^\"]*)\"|<link[^>]*href=\"([^\"]*)\""))
             {
                 var resource = new Uri(page, link.Groups[1].Success ? link.Groups[1].Value : link.Groups[2].Value);
-                if (resource.Scheme != "http")
+                if (resource.Scheme != "http" && resource.Scheme != "https")
                     continue;
                 try
                 {

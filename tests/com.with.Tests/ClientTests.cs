@@ -32,7 +32,7 @@ namespace com.with.Tests
                 using var reader = new StreamReader(response.Data);
                 return (response.MimeType, reader.ReadToEnd());
             }
-            var at = "http://" + host.Address;
+            var at = "https://" + host.Address;
 
             File.WriteAllText(Path.Combine(activity.CacheDir.AbsolutePath, "Config"), "{\"adId\":\"saved\"}");
             Assert.Equal(("application/json", "{\"adId\":\"saved\"}"), Get(at + "/Data/GetConfig?appname=x"));

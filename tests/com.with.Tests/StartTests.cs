@@ -67,7 +67,7 @@ namespace com.with.Tests
             Assert.Single(Container(activity, Resource.Id.adContainer).Children);
             Assert.Empty(Container(activity, Resource.Id.adContainerTop).Children);
 
-            Assert.Equal("http://" + host.Address + "/?appname=knittingwithdiagrams&aid=" + Aid, view.Url);
+            Assert.Equal("https://" + host.Address + "/?appname=knittingwithdiagrams&aid=" + Aid, view.Url);
             Assert.Contains("<h1>Patterns</h1>", view.Data);
         }
 
@@ -83,7 +83,7 @@ namespace com.with.Tests
             TestHost.ClearCache();
             var view = Start(down).View;
             Assert.Equal("about:blank", view.Url);
-            Assert.Contains("href=\"http://" + down + "/?appname=knittingwithdiagrams&amp;aid=" + Aid + "\"", view.Data);
+            Assert.Contains("href=\"https://" + down + "/?appname=knittingwithdiagrams&amp;aid=" + Aid + "\"", view.Data);
         }
 
         [Fact]
@@ -101,9 +101,9 @@ namespace com.with.Tests
             Assert.Equal(appUrl, app.View.Url);
             Assert.Equal("", TestHost.Log(() => Assert.True(app.Activity.DispatchKey(Keycode.Menu))));
 
-            var browser = Start(host.Address, "http://" + host.Address + "/wp/GetWordpress?site=demo");
+            var browser = Start(host.Address, "https://" + host.Address + "/wp/GetWordpress?site=demo");
             var siteUrl = browser.View.Url;
-            browser.View.LoadUrl("http://" + host.Address + "/wp/post");
+            browser.View.LoadUrl("https://" + host.Address + "/wp/post");
             Assert.True(browser.Activity.DispatchKey(Keycode.Back));
             Assert.Equal(siteUrl, browser.View.Url);
             Assert.Contains("<h1>Site</h1>", browser.View.Data);
@@ -118,12 +118,12 @@ namespace com.with.Tests
             ViewStates? whileLoading = null;
             host.OnRequest = path => { if (path.StartsWith("/wp/GetWordpress?")) whileLoading = TilesActivity.Instance.ProgBar.Visibility; };
 
-            var (activity, view, _) = Start(host.Address, "http://" + host.Address + "/wp/GetWordpress?site=demo", "http://example.org/p?id=1");
+            var (activity, view, _) = Start(host.Address, "https://" + host.Address + "/wp/GetWordpress?site=demo", "http://example.org/p?id=1");
 
             Assert.Contains(("/wp/GetWordpressConfig?site=demo&aid=" + Aid), host.Requests.Select(r => r.PathAndQuery));
             var ad = Assert.IsType<AdView>(Assert.Single(Container(activity, Resource.Id.adContainerTop).Children));
             Assert.Equal("unit-wp", ad.AdUnitId);
-            Assert.Equal("http://" + host.Address + "/wp/GetWordpress?site=demo&url=http%3A%2F%2Fexample.org%2Fp%3Fid%3D1&aid=" + Aid, view.Url);
+            Assert.Equal("https://" + host.Address + "/wp/GetWordpress?site=demo&url=http%3A%2F%2Fexample.org%2Fp%3Fid%3D1&aid=" + Aid, view.Url);
             Assert.Contains(view.Url.Substring(view.Url.IndexOf("/wp/")), host.Requests.Select(r => r.PathAndQuery));
             Assert.Equal(ViewStates.Visible, whileLoading);
             Assert.Equal(ViewStates.Invisible, activity.ProgBar.Visibility);

@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Security;
 using System.Net.Sockets;
+using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Threading;
 using Android.Content;
@@ -14,19 +16,19 @@ using Xunit;
 
 namespace com.with.Tests
 {
-    /// <summary>The app host for the tests: an HttpListener on 127.0.0.1 with a free port.</summary>
+    /// <summary>The app host for the tests: HTTPS on 127.0.0.1 with a free port and the stand-in host's certificate.</summary>
     internal sealed class TestHost : IDisposable
     {
-        private readonly HttpListener _listener = new HttpListener();
+        private static readonly X509Certificate2 Certificate = X509Certificate2.CreateFromPemFile("cert.pem", "key.pem");
+        private readonly TcpListener _listener = new TcpListener(IPAddress.Loopback, 0);
         public readonly Dictionary<string, (string Type, string Body)> Files = new Dictionary<string, (string, string)>();
-        public readonly List<(string PathAndQuery, string UserAgent)> Requests = new List<(string, string)>();
+        public readonly List<(string PathAndQuery, string UserAgent, string Cookie)> Requests = new List<(string, string, string)>();
         public Action<string> OnRequest;
 
         public TestHost()
         {
-            Address = "127.0.0.1:" + FreePort();
-            _listener.Prefixes.Add("http://" + Address + "/");
             _listener.Start();
+            Address = "127.0.0.1:" + ((IPEndPoint)_listener.LocalEndpoint).Port;
             new Thread(Serve) { IsBackground = true }.Start();
         }
 
@@ -47,24 +49,35 @@ namespace com.with.Tests
         {
             while (true)
             {
-                HttpListenerContext context;
-                try { context = _listener.GetContext(); }
+                TcpClient connection;
+                try { connection = _listener.AcceptTcpClient(); }
                 catch (Exception) { return; }
-                lock (Requests)
-                    Requests.Add((context.Request.RawUrl, context.Request.UserAgent));
-                OnRequest?.Invoke(context.Request.RawUrl);
-                if (Files.TryGetValue(context.Request.Url.AbsolutePath, out var file))
+                try
                 {
-                    context.Response.ContentType = file.Type;
-                    context.Response.OutputStream.Write(Encoding.UTF8.GetBytes(file.Body));
+                    using (connection)
+                    using (var tls = new SslStream(connection.GetStream()))
+                    {
+                        tls.AuthenticateAsServer(Certificate);
+                        var reader = new StreamReader(tls);
+                        var target = reader.ReadLine().Split(' ')[1];
+                        var headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+                        for (var line = reader.ReadLine(); !string.IsNullOrEmpty(line); line = reader.ReadLine())
+                            headers[line.Remove(line.IndexOf(':'))] = line.Substring(line.IndexOf(':') + 1).Trim();
+                        lock (Requests)
+                            Requests.Add((target, headers.GetValueOrDefault("User-Agent"), headers.GetValueOrDefault("Cookie")));
+                        OnRequest?.Invoke(target);
+                        var found = Files.TryGetValue(target.Split('?')[0], out var file);
+                        var body = Encoding.UTF8.GetBytes(found ? file.Body : "");
+                        tls.Write(Encoding.ASCII.GetBytes((found ? "HTTP/1.1 200 OK\r\nContent-Type: " + file.Type : "HTTP/1.1 404 Not Found")
+                            + "\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n"));
+                        tls.Write(body);
+                    }
                 }
-                else
-                    context.Response.StatusCode = 404;
-                context.Response.Close();
+                catch (Exception) { } // a client that drops the connection or refuses the certificate
             }
         }
 
-        public void Dispose() => _listener.Close();
+        public void Dispose() => _listener.Stop();
 
         /// <summary>Creates the app as Android does, with the app host set and an empty cache.</summary>
         public static TilesActivity NewActivity(string appHost)
