@@ -124,8 +124,8 @@ namespace com.@with
         {
             var reqUrl = request.Url.ToString();
             // Errors from bundled assets are ignored, which keeps a failing error page from
-            // reloading itself.
-            if (reqUrl.Contains("android_asset"))
+            // reloading itself, and so are those of a page's sub-resources.
+            if (reqUrl.Contains("android_asset") || !request.IsForMainFrame)
                 return;
 
             // Renaming "refresh" turns off the page's auto-refresh, the style swaps show element

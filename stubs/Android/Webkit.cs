@@ -36,13 +36,19 @@ namespace Android.Webkit
     public interface IWebResourceRequest
     {
         Net.Uri Url { get; }
+        bool IsForMainFrame { get; }
     }
 
     internal class WebResourceRequest : IWebResourceRequest
     {
-        public WebResourceRequest(string url) => Url = Net.Uri.Parse(url);
+        public WebResourceRequest(string url, bool isForMainFrame = true)
+        {
+            Url = Net.Uri.Parse(url);
+            IsForMainFrame = isForMainFrame;
+        }
 
         public Net.Uri Url { get; }
+        public bool IsForMainFrame { get; }
     }
 
     public class WebResourceResponse
@@ -167,7 +173,7 @@ namespace Android.Webkit
             _chromeClient.OnProgressChanged(this, 100);
         }
 
-        /// <summary>The page's src="…" and link href="…" resources are requested too, with no error callback.</summary>
+        /// <summary>The page's src="…" and link href="…" resources are requested too; a failed one goes to the client as not for the main frame.</summary>
         private void LoadResources(Uri page, string html)
         {
             foreach (Match link in Regex.Matches(html, "src=\"([^\"]*)\"|<link[^>]*href=\"([^\"]*)\""))
@@ -175,14 +181,16 @@ namespace Android.Webkit
                 var resource = new Uri(page, link.Groups[1].Success ? link.Groups[1].Value : link.Groups[2].Value);
                 if (resource.Scheme != "http" && resource.Scheme != "https")
                     continue;
+                var request = new WebResourceRequest(resource.ToString(), false);
                 try
                 {
-                    Fetch(new WebResourceRequest(resource.ToString()), out var mimeType);
+                    Fetch(request, out var mimeType);
                     Log.Info("WebView", "resource " + resource + " (" + mimeType + ")");
                 }
                 catch (HttpRequestException)
                 {
                     Log.Info("WebView", "resource " + resource + " failed");
+                    _client.OnReceivedError(this, request, new WebResourceError());
                 }
             }
         }

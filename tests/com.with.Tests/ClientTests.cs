@@ -62,7 +62,7 @@ namespace com.with.Tests
         }
 
         [Fact]
-        public void LoadErrorShowsTheEncodedUrlAsRetryLinkWithoutRefresh()
+        public void LoadErrorShowsTheEncodedUrlAsRetryLinkWithoutRefreshOnlyForThePage()
         {
             var activity = TestHost.NewActivity("app.example");
             var view = NewWebView(activity);
@@ -74,6 +74,11 @@ namespace com.with.Tests
             Assert.Contains("href=\"" + failed.Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;") + "\"", view.Data);
             Assert.Contains("#img{display:none}", view.Data);
             Assert.DoesNotContain("http-equiv=\"refresh\"", view.Data);
+
+            using var host = new TestHost();
+            host.Files["/page"] = ("text/html", "<p>Page</p><img src=\"http://127.0.0.1:" + TestHost.FreePort() + "/missing.png\">");
+            view.LoadUrl("https://" + host.Address + "/page");
+            Assert.Contains("<p>Page</p>", view.Data);
 
             var assetView = NewWebView(activity);
             new MainWebViewClient(activity).OnReceivedError(assetView, new WebResourceRequest("file:///android_asset/x.html"), new WebResourceError());
