@@ -32,6 +32,10 @@ namespace com.@with
 	            using (var client = new WebClient())
 	            {
 	                client.Headers.Add(HttpRequestHeader.UserAgent, MainApp.GetUserAgentString());
+	                // The WebView's cookies for the URL go along, so a page gets its session.
+	                var cookie = CookieManager.Instance.GetCookie(url);
+	                if (cookie != null)
+	                    client.Headers.Add(HttpRequestHeader.Cookie, cookie);
 	         
 	                byte[] bytes = client.DownloadData(url);
 	                File.WriteAllBytes(fn, bytes);
@@ -63,13 +67,16 @@ namespace com.@with
 	    }
 		
 	    /// <summary>
-	    /// Intercepted requests are checked in order: cached config, always-refreshed wall posts,
+	    /// Intercepted GET requests are checked in order: cached config, always-refreshed wall posts,
 	    /// listed resources cached once, then app-host pages; the first local file found is served,
 	    /// otherwise WebView loads normally.
 	    /// </summary>
 	    public override WebResourceResponse ShouldInterceptRequest(WebView view, IWebResourceRequest request)
 	    {
 	        var url = request.Url.ToString();
+	        // Only GETs are served here: any other request goes on to WebView with its body.
+	        if (request.Method != "GET")
+	            return base.ShouldInterceptRequest(view, request);
 
             if ( url.ToLower().Contains("data/getconfig"))
             {

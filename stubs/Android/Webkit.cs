@@ -37,18 +37,36 @@ namespace Android.Webkit
     {
         Net.Uri Url { get; }
         bool IsForMainFrame { get; }
+        string Method { get; }
     }
 
     internal class WebResourceRequest : IWebResourceRequest
     {
-        public WebResourceRequest(string url, bool isForMainFrame = true)
+        public WebResourceRequest(string url, bool isForMainFrame = true, string method = "GET")
         {
             Url = Net.Uri.Parse(url);
             IsForMainFrame = isForMainFrame;
+            Method = method;
         }
 
         public Net.Uri Url { get; }
         public bool IsForMainFrame { get; }
+        public string Method { get; }
+    }
+
+    /// <summary>The WebView's cookies: its own network loads keep and send them.</summary>
+    public class CookieManager
+    {
+        internal readonly CookieContainer Cookies = new CookieContainer();
+
+        public static CookieManager Instance { get; } = new CookieManager();
+
+        /// <summary>The Cookie header for the URL, or null when it has none.</summary>
+        public string GetCookie(string url)
+        {
+            var header = Cookies.GetCookieHeader(new Uri(url));
+            return header == "" ? null : header;
+        }
     }
 
     public class WebResourceResponse
@@ -100,7 +118,7 @@ namespace Android.Webkit
 
     public class WebView : View
     {
-        private static readonly HttpClient Network = new HttpClient();
+        private static readonly HttpClient Network = new HttpClient(new HttpClientHandler { CookieContainer = CookieManager.Instance.Cookies });
         private readonly List<string> _history = new List<string>();
         private WebViewClient _client = new WebViewClient();
         private WebChromeClient _chromeClient = new WebChromeClient();

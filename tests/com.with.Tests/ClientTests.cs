@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using Android.App;
 using Android.Content;
 using Android.OS;
@@ -55,6 +56,12 @@ namespace com.with.Tests
             Assert.Equal("v1", Get(at + "/page")?.Body);
             host.Files["/page"] = ("text/html", "v2");
             Assert.Equal("v2", Get(at + "/page")?.Body);
+            Assert.Null(host.Requests.Last().Cookie);
+            CookieManager.Instance.Cookies.SetCookies(new System.Uri(at), "session=1");
+            Get(at + "/page");
+            Assert.Equal("session=1", host.Requests.Last().Cookie);
+            Assert.Null(client.ShouldInterceptRequest(view, new WebResourceRequest(at + "/page", method: "POST")));
+            Assert.Equal(3, host.Count("/page"));
             host.Dispose();
             Assert.Equal("v2", Get(at + "/page")?.Body);
 
