@@ -12,13 +12,14 @@ namespace com.@with
 	    private readonly TilesActivity _activity;
 
 	    /// <summary>
-	    /// Path and query become one flat file name, e.g. "/a/b?x=1&amp;y=2" gives "_a_b_x_1_y_2".
-	    /// The full path is cut to 250 characters, so long URLs sharing a prefix map to the same
-	    /// file.
+	    /// Host, path and query become one flat file name, e.g. "http://app.example/a/b?x=1&amp;y=2"
+	    /// gives "app.example_a_b_x=1_y=2". The full path is cut to 250 characters, so long URLs
+	    /// sharing a prefix map to the same file.
 	    /// </summary>
 	    private string GetFileNameForCacheFromUrl(string url)
 	    {
-	        string fn = new Uri(url).PathAndQuery.Replace("/", "_").Replace("?", "_").Replace("&", "_");
+	        var uri = new Uri(url);
+	        string fn = (uri.Host + uri.PathAndQuery).Replace("/", "_").Replace("?", "_").Replace("&", "_");
 	        fn = Path.Combine(_activity.CacheDir.AbsolutePath, fn);
 	        if (fn.Length > 250)
 	            fn = fn.Remove(250);

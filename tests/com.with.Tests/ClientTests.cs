@@ -49,7 +49,7 @@ namespace com.with.Tests
             host.Files["/jquery.min.js"] = ("application/javascript", "new");
             Assert.Equal("old", Get(at + "/jquery.min.js")?.Body);
             Assert.Equal(1, host.Count("/jquery.min.js"));
-            File.Delete(Path.Combine(activity.CacheDir.AbsolutePath, "_jquery.min.js.ctype"));
+            File.Delete(Path.Combine(activity.CacheDir.AbsolutePath, "127.0.0.1_jquery.min.js.ctype"));
             Assert.Equal(("text/html", "old"), Get(at + "/jquery.min.js"));
 
             host.Files["/page"] = ("text/html", "v1");
