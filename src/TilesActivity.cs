@@ -238,9 +238,8 @@ namespace com.with
             return base.OnKeyDown(keyCode, e);
         }
 
-        public void TurnAdsOn(string pub, bool bottom = false)
+        public void TurnAdsOn(string adUnitId, bool bottom = false)
         {
-            var Ctx = this;
             if (AdsView != null)
             {
                 return;
@@ -250,16 +249,14 @@ namespace com.with
         {
             try
             {
-                var adView = new Android.Gms.Ads.AdView(Ctx);
-                adView.AdUnitId = pub;
+                var adView = new Android.Gms.Ads.AdView(this);
+                adView.AdUnitId = adUnitId;
                 adView.AdSize = Android.Gms.Ads.AdSize.Banner;
                 AdsView = adView;
                 FindViewById<RelativeLayout>(bottom ? Resource.Id.adContainer : Resource.Id.adContainerTop)
                     .AddView(AdsView, new RelativeLayout.LayoutParams(ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent));
 
-                var requestbuilder = new Android.Gms.Ads.AdRequest.Builder();
-                var adRequest = requestbuilder.Build();
-                AdsView.LoadAd(adRequest);
+                AdsView.LoadAd(new Android.Gms.Ads.AdRequest.Builder().Build());
             }
             catch (Exception)
             {
