@@ -76,10 +76,10 @@ namespace com.with
             {
                 using (var e = Prefs.Edit())
                 {
-                    var v2 = Prefs.GetStringSet(name, new List<string>()).ToList();
-                    if (v2.Contains(v)) return;
-                    v2.Add(v);
-                    e.PutStringSet(name, v2);
+                    var list = Prefs.GetStringSet(name, new List<string>()).ToList();
+                    if (list.Contains(v)) return;
+                    list.Add(v);
+                    e.PutStringSet(name, list);
                     e.Commit();
                 }
             }
@@ -91,10 +91,10 @@ namespace com.with
             {
                 using (var e = Prefs.Edit())
                 {
-                    var v2 = Prefs.GetStringSet(name, new List<string>()).ToList();
-                    if (!v2.Contains(v)) return;
-                    v2.Remove(v);
-                    e.PutStringSet(name, v2);
+                    var list = Prefs.GetStringSet(name, new List<string>()).ToList();
+                    if (!list.Contains(v)) return;
+                    list.Remove(v);
+                    e.PutStringSet(name, list);
                     e.Commit();
                 }
             }

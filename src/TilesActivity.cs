@@ -147,16 +147,16 @@ namespace com.with
 
         }
 
-        internal static string GetInfoUrlParams(Context ac)
+        internal static string GetInfoUrlParams(Context context)
         {
-            string p2 = "";
+            string infoParams = "";
             try
             {
-                p2 = "aid=" + Android.Provider.Settings.Secure.GetString(ac.ContentResolver, Android.Provider.Settings.Secure.AndroidId);
+                infoParams = "aid=" + Android.Provider.Settings.Secure.GetString(context.ContentResolver, Android.Provider.Settings.Secure.AndroidId);
             }
             catch (Exception) { }
 
-            return p2;
+            return infoParams;
         }
 
         internal string LoadHtml = @"
