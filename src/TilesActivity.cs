@@ -102,7 +102,7 @@ namespace com.with
                             }
                             else
                             {
-                                RunOnUiThread(new Action(() => { _webView.LoadDataWithBaseURL("file:///android_asset/", "<html><body>Error loading config. Please try later.</body></html>", "text/html", "UTF-8", null); }));
+                                RunOnUiThread(() => { _webView.LoadDataWithBaseURL("file:///android_asset/", "<html><body>Error loading config. Please try later.</body></html>", "text/html", "UTF-8", null); });
                             }
                         }
                         catch (Exception) { }
@@ -129,7 +129,7 @@ namespace com.with
                             }
                             else
                             {
-                                RunOnUiThread(new Action(() => { _webView.LoadDataWithBaseURL("file:///android_asset/", "<html><body>Error loading config. Please try later.</body></html>", "text/html", "UTF-8", null); }));
+                                RunOnUiThread(() => { _webView.LoadDataWithBaseURL("file:///android_asset/", "<html><body>Error loading config. Please try later.</body></html>", "text/html", "UTF-8", null); });
                             }
                         }
                         catch
@@ -245,7 +245,7 @@ namespace com.with
                 return;
             }
 
-            RunOnUiThread(new Action(() =>
+            RunOnUiThread(() =>
         {
             try
             {
@@ -262,7 +262,7 @@ namespace com.with
             {
                 return;
             }
-        }));
+        });
         }
     }
 
